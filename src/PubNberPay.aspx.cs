@@ -41,8 +41,6 @@ namespace WeChatPamt_PSL
                             String[] arr_RchgFlow = new String[2] { Session["FlowType"].ToString(), Session["RchgFlow"].ToString() };
                             //获取充值价格
                             dcm_RchgAmnt = cas_FowPricHdl.Get_AHFowPrc(arr_RchgFlow);
-                            //硬编码常量主动测试用
-                            dcm_RchgAmnt = 3.00M;
                         }
                         else
                         {
