@@ -59,6 +59,8 @@ public class PageFlowTest
     public async Task PubNberPay_WritesPaymentScriptOrError()
     {
         Assert.Matches("getBrandWCPayRequest.*\"package\":\"prepay_id=wx\\w+\".*\"paySign\":\"[0-9A-F]{32}\"", await OpenPayPage());
+        // 按价格表下单：30M全国流量5.00元即500分（替身日志）
+        Assert.Contains("total_fee=500 ", File.ReadAllText(AppContext.BaseDirectory + "../../../../obj/WeChatApi.log"));
         Assert.Contains("Eror_001.jpg", await GetText("PubNberPay.aspx?code=never-issued"));
     }
 
