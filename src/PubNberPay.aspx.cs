@@ -63,14 +63,14 @@ namespace WeChatPamt_PSL
                             //支付有效信息初始化
                             cas_TPLAttrHdl.Ini_TnPaInfo();
                             //获取支付有效的信息
-                            TenPayV3Info tpv_NmeSpcePagVar = cas_TPLAttrHdl.TnPaInfo;
+                            TenPayV3Info tpv_TnPaInfo = cas_TPLAttrHdl.TnPaInfo;
                             //生成预支付回话标示
-                            String[] arr_PreTransID = cas_OdePamtHdl.Gen_PrePayId(tpv_NmeSpcePagVar, dcm_RchgAmnt, str_MchOdeNo, arr_TadeType[0, 1], arr_UserFlag[1]);
+                            String[] arr_PreTransID = cas_OdePamtHdl.Gen_PrePayId(tpv_TnPaInfo, dcm_RchgAmnt, str_MchOdeNo, arr_TadeType[0, 1], arr_UserFlag[1]);
                             switch (arr_PreTransID[0])
                             {
                                 case "1":
                                     //生成网关支付订单
-                                    String str_PamtOder = cas_OdePamtHdl.Gen_PamtOder(tpv_NmeSpcePagVar, arr_PreTransID[1]);
+                                    String str_PamtOder = cas_OdePamtHdl.Gen_PamtOder(tpv_TnPaInfo, arr_PreTransID[1]);
                                     //提交请求到微信支付处理硬编码NameSpace等参数常量
                                     String str_NeedPrnt = cas_ScpGnrtHdl.Set_PamtRqst(arr_AgntName, arr_BussType, str_PamtOder);
                                     
