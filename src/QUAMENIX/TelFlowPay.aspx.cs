@@ -20,19 +20,19 @@ namespace WeChatPamt_PSL.QUAMENIX
 
         protected void btn_RchgPhneFlow_Click(object sender, EventArgs e)
         {
-            Type mth_Name = MethodBase.GetCurrentMethod().DeclaringType;
+            Type typ_PageType = MethodBase.GetCurrentMethod().DeclaringType;
             String[,] arr_AgntName = new String[1, 2] { { "AgntName", string.Empty } };
             String[,] arr_BussType = cas_BusTypeHdl.Get_BussType(Page.Title);
             String[,] arr_TadeType = new String[1, 2] { { "TadeType", "JSAPI" } };
-            String str_RchgPhne;
-            if (mth_Name != null)
+            String str_AuzRqst;
+            if (typ_PageType != null)
             {
-                arr_AgntName = cas_AgtNameHdl.Get_AgntName(mth_Name.Namespace);
+                arr_AgntName = cas_AgtNameHdl.Get_AgntName(typ_PageType.Namespace);
             }
             //生成充值提交脚本
-            str_RchgPhne = cas_BtnCtrlHdl.Rcg_PhneFlow(arr_AgntName, arr_BussType, arr_TadeType);        
+            str_AuzRqst = cas_BtnCtrlHdl.Rcg_PhneFlow(arr_AgntName, arr_BussType, arr_TadeType);        
             //充值流量提交
-            Response.Redirect(str_RchgPhne);
+            Response.Redirect(str_AuzRqst);
         }
 
         protected void Page_Load(object sender, EventArgs e)
@@ -45,7 +45,7 @@ namespace WeChatPamt_PSL.QUAMENIX
                 //获取参数合法性验证
                 String str_RchgFlow = System.Web.HttpUtility.UrlDecode(Request.QueryString["PhneFlow"], System.Text.Encoding.UTF8);
                 //获取充值流量对应价格
-                decimal dcm_RchgFlow = cas_FowPricHdl.Get_AHFowPrc(new String[] { str_FlowType, str_RchgFlow});
+                decimal dcm_RchgAmnt = cas_FowPricHdl.Get_AHFowPrc(new String[] { str_FlowType, str_RchgFlow});
                 //获取参数合法性验证
                 String str_RchgPhne = System.Web.HttpUtility.UrlDecode(Request.QueryString["PhneNber"], System.Text.Encoding.UTF8);
                 //获取流量类型描述语句
@@ -53,7 +53,7 @@ namespace WeChatPamt_PSL.QUAMENIX
                 //获取流量大小描述语句
                 String[] arr_PhneFlow = cas_TelFlowHdl.Get_AHPhnFow(str_RchgFlow);
                 //合法性验证
-                if ((arr_FlowType[0] != "-1") && (arr_PhneFlow[0] != "-1") && (!dcm_RchgFlow.Equals(0.0M)))
+                if ((arr_FlowType[0] != "-1") && (arr_PhneFlow[0] != "-1") && (!dcm_RchgAmnt.Equals(0.0M)))
                 {
                     //合法性验证通过描述信息设置
                     cas_TelNberHdl.Set_PhneNber(lbl_LoadRchgPhne, str_RchgPhne);
